@@ -157,9 +157,9 @@ namespace MeldaNo
                         uint UInt = 0;
                         try
                         {
-                            // Parsed as int then cast, so "-1" yields 4294967295 instead of
-                            // failing; values above int.MaxValue fail to parse and give 0.
-                            UInt = (uint)int.Parse(Value.Trim());
+                            // Like Integer, any parse failure, including "-1", leaves the value
+                            // at 0.
+                            UInt = uint.Parse(Value.Trim());
                         }
                         catch
                         {

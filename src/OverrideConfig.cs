@@ -55,7 +55,7 @@ namespace MeldaNo
             try
             {
                 var asm = Assembly.GetExecutingAssembly();
-                var thepath = new Uri(Path.GetDirectoryName(asm.CodeBase)).LocalPath;
+                var thepath = Path.GetDirectoryName(new Uri(asm.CodeBase).LocalPath);
                 LoadOverrideConfig(thepath, Path.DirectorySeparatorChar + "OrganizationSettings.config");
             }
             catch (Exception e)
@@ -69,7 +69,7 @@ namespace MeldaNo
         {
             try
             {
-                LoadOverrideConfig(new Uri(Path.GetDirectoryName(File)).LocalPath, Path.GetFileName(File));
+                LoadOverrideConfig(new Uri(Path.GetDirectoryName(File)).LocalPath, Path.DirectorySeparatorChar + Path.GetFileName(File));
             }
             catch (Exception e)
             {
@@ -85,7 +85,7 @@ namespace MeldaNo
                 var asm = Assembly.GetExecutingAssembly();
                 if (FullPath)
                 {
-                    LoadOverrideConfig(new Uri(Path.GetDirectoryName(asm.CodeBase)).LocalPath, File);
+                    LoadOverrideConfig(Path.GetDirectoryName(new Uri(asm.CodeBase).LocalPath), File);
                 }
                 if (!FullPath)
                 {

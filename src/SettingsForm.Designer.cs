@@ -356,6 +356,7 @@ namespace MeldaNo
             this.DefaultSecurityLevelInput.Size = new System.Drawing.Size(132, 21);
             this.DefaultSecurityLevelInput.TabIndex = 2;
             this.DefaultSecurityLevelInput.SelectedIndexChanged += new System.EventHandler(this.DefaultSecurityLevelInput_SelectedIndexChanged);
+            this.DefaultSecurityLevelInput.LostFocus += new System.EventHandler(this.DefaultSecurityLevelInput_LostFocus);
             // 
             // DefaultSecurityLevelLabel
             // 

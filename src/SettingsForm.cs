@@ -264,7 +264,7 @@ namespace  MeldaNo {
 
                 this.SaveMobileContactInfoInput.Enabled = !OCR.GetConfig("SaveMobileContactInfo").Locked();
                 this.SaveSSNContactInfoInput.Enabled = !OCR.GetConfig("SaveSSNContactInfo").Locked();
-                this.ExistingOnlyLabel.Enabled = !OCR.GetConfig("SaveRegisterInfoCreateNew").Locked();
+                this.CreateNewInput.Enabled = !OCR.GetConfig("SaveRegisterInfoCreateNew").Locked();
                 this.LetterEnabledInput.Enabled = !OCR.GetConfig("LetterEnabled").Locked();
 
                 this.EnablePasswordInput.Enabled = !OCR.GetConfig("PasswordLevelEnabled").Locked();
@@ -499,8 +499,8 @@ namespace  MeldaNo {
         }
 
         /// <summary>
-        /// The first three checks run before any setting is assigned, so a failure there leaves the
-        /// settings object untouched.
+        /// Every check runs before any setting is assigned, so a failure leaves the settings object
+        /// untouched.
         /// </summary>
         private void SaveButton_Click(object sender, System.EventArgs e)
         {
@@ -529,6 +529,17 @@ namespace  MeldaNo {
                 {
                     MessageBox.Show(this.Localization.GetString("SettingsFormDInternalRequiresAddr"));
                     return;
+                }
+
+                bool Disabled = false;
+                // An index with no entry counts as enabled. Checked before any assignment, so a
+                // refusal leaves the settings untouched.
+                if (this.DisabledEncryptionLevels.TryGetValue(this.DefaultSecurityLevelInput.SelectedIndex, out Disabled)){
+                    if (Disabled)
+                    {
+                        this.ErrorProvider.SetError(this.DefaultSecurityLevelInput, this.Localization.GetString("SettingsFormDisabledDefault"));
+                        return;
+                    }
                 }
 
                 // SelectedValue is set during setup from a non-empty locale list; null here would
@@ -580,18 +591,6 @@ namespace  MeldaNo {
                     if (rb.Checked)
                     {
                         this.reverseDefaultUsage.TryGetValue(rb, out EncDefault);
-                    }
-                }
-
-                bool Disabled = false;
-                // An index with no entry counts as enabled. Returning here skips Save(), but the
-                // settings object already holds the values assigned above, and ResetOCR may
-                // already have run.
-                if (this.DisabledEncryptionLevels.TryGetValue(this.DefaultSecurityLevelInput.SelectedIndex, out Disabled)){
-                    if (Disabled)
-                    {
-                        this.ErrorProvider.SetError(this.DefaultSecurityLevelInput, this.Localization.GetString("SettingsFormDisabledDefault"));
-                        return;
                     }
                 }
 
