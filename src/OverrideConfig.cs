@@ -42,7 +42,8 @@ namespace MeldaNo
             {
                 System.Configuration.Configuration config = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.PerUserRoaming);
                 Uri configUri = new Uri(config.FilePath);
-                return Path.GetDirectoryName(configUri.LocalPath);
+                // Created when missing, so the cached copy can be saved before the first settings save.
+                return Directory.CreateDirectory(Path.GetDirectoryName(configUri.LocalPath)).FullName;
             }
             catch (Exception e)
             {
