@@ -78,6 +78,7 @@ namespace MeldaNo.Tests
         public static List<string> Run(System.Action act, Action<Form> answer = null)
         {
             var messages = new List<string>();
+            Exception failure = null;
             var handled = new HashSet<Form>();
             var timer = new Timer { Interval = 50 };
             timer.Tick += (s, e) =>
@@ -94,7 +95,18 @@ namespace MeldaNo.Tests
                         form.BeginInvoke((System.Action)form.Close);
                     }
                     else if (answer != null)
-                        form.BeginInvoke((System.Action)(() => answer(form)));
+                        form.BeginInvoke((System.Action)(() =>
+                        {
+                            try
+                            {
+                                answer(form);
+                            }
+                            catch (Exception error)
+                            {
+                                failure = failure ?? error;
+                                form.Close();
+                            }
+                        }));
                     else
                         form.BeginInvoke((System.Action)form.Close);
                 }
@@ -109,6 +121,8 @@ namespace MeldaNo.Tests
                 timer.Stop();
                 timer.Dispose();
             }
+            if (failure != null)
+                throw new Exception("The answer to a dialog failed", failure);
             return messages;
         }
 
