@@ -11,4 +11,5 @@ if [ -z "$DISPLAY" ]; then
   trap 'kill $!; stubs/gateway.sh stop' EXIT
   export DISPLAY=:99
 fi
-mono stubs/OutlookHost/bin/Debug/net48/OutlookHost.exe "Alice Example=alice@example.test" "Bob Other=bob@other.test" "$@"
+[ $# -gt 0 ] || set -- "Alice Example=alice@example.test" "Bob Other=bob@other.test"
+mono stubs/OutlookHost/bin/Debug/net48/OutlookHost.exe "$@"
