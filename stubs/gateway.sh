@@ -29,7 +29,9 @@ start)
   fi
   if ! cmp -s "$cert" "$trusted"; then
     cp "$cert" "$trusted"
-    update-ca-certificates >/dev/null   # its mono-keystore hook also syncs Mono's store
+    update-ca-certificates >/dev/null
+    # Mono's store: its update hook skips a certificate replaced under the same name.
+    cert-sync --quiet /etc/ssl/certs/ca-certificates.crt
   fi
   dotnet build "$dir/Gateway.csproj" -c Release -nologo -v q >/dev/null
   nohup dotnet "$dir/bin/Release/net10.0/Gateway.dll" --port "$port" --data "$dir/data" \
