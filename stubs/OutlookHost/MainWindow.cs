@@ -21,7 +21,7 @@ namespace OutlookStub
             AddIn = addIn;
             Text = "Outlook stand-in";
             Name = "MainWindow";
-            ClientSize = new Size(900, 420);
+            ClientSize = new Size(1000, 420);
 
             FlowLayoutPanel body = new FlowLayoutPanel
             {
