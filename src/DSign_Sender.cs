@@ -30,16 +30,6 @@ namespace MeldaNo
         /// </summary>
         public string SelectedTemplateId { get; private set; }
 
-        /// <summary>
-        /// The name shown for the accepted template; null until OK.
-        /// </summary>
-        public string SelectedTemplateName { get; private set; }
-
-        /// <summary>
-        /// The message to be sent for signing.
-        /// </summary>
-        public Outlook.MailItem Email { get; private set; }
-
         private ListBox TemplateList;
         private Button OKButton;
         private Button CancelButton;
@@ -48,7 +38,6 @@ namespace MeldaNo
         {
             try
             {
-                this.Email = email;
                 Localization localization = Globals.ThisAddIn.getLocalization();
 
                 JObject templates = DSign_ServerConfig.Get();
@@ -143,7 +132,6 @@ namespace MeldaNo
                 if (item == null)
                     return;
                 this.SelectedTemplateId = (string)item.Tag;
-                this.SelectedTemplateName = item.Content as string;
                 this.DialogResult = true;
             }
             catch (Exception e)
@@ -151,14 +139,6 @@ namespace MeldaNo
                 ThisAddIn.debugger.UncaughtException(e);
                 throw;
             }
-        }
-
-        /// <summary>
-        /// The id of the accepted template (same as SelectedTemplateId).
-        /// </summary>
-        public string GetSelectedTemplate()
-        {
-            return this.SelectedTemplateId;
         }
     }
 }

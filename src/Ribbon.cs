@@ -543,7 +543,7 @@ namespace MeldaNo
                                 // SMTP address, the sender goes out as an empty value.
                                 string response = webClient.UploadString(
                                     "https://" + baseAddress + "/ismime_cert_request.cgi",
-                                    "sender=" + Uri.EscapeDataString((acct == null ? null : acct.SmtpAddress) ?? "") + "&addr=" + Uri.EscapeDataString(val)
+                                    "sender=" + Uri.EscapeDataString(acct?.SmtpAddress ?? "") + "&addr=" + Uri.EscapeDataString(val)
                                 );
                             }
                             catch (System.Net.WebException exc)
