@@ -12,13 +12,15 @@ namespace OutlookStub
     /// <summary>
     /// One ribbon type's XML as the add-in gave it (GetCustomUI), and the IRibbonUI handed to its
     /// onLoad callback. Office loads a ribbon type once and shows it in every window of that type,
-    /// so each window gets a RibbonPanel from CreatePanel; Invalidate refreshes all of them.
+    /// so each window gets a RibbonPanel from CreatePanel. As in Office, Invalidate on it refreshes the
+    /// panels of every ribbon type of the same add-in, not only its own.
     /// </summary>
     public class CustomUI : IRibbonUI
     {
         public const string Namespace2009 = "http://schemas.microsoft.com/office/2009/07/customui";
         public const string Namespace2006 = "http://schemas.microsoft.com/office/2006/01/customui";
 
+        private static readonly List<CustomUI> loaded = new List<CustomUI>();
         private readonly List<RibbonPanel> panels = new List<RibbonPanel>();
 
         /// <summary>Asks the ribbon object for the XML of ribbonId, checks it and calls its onLoad.</summary>
@@ -37,6 +39,7 @@ namespace OutlookStub
             if (Root.Name.LocalName != "customUI" || (ns != Namespace2009 && ns != Namespace2006))
                 throw new InvalidDataException("The ribbon XML for " + ribbonId + " has root " + Root.Name
                     + "; expected customUI in " + Namespace2009 + " or " + Namespace2006 + ".");
+            loaded.Add(this);
 
             string onLoad = Attr(Root, "onLoad");
             if (onLoad != null)
@@ -72,14 +75,20 @@ namespace OutlookStub
 
         public void Invalidate()
         {
-            foreach (RibbonPanel panel in panels.ToArray())
+            foreach (RibbonPanel panel in AddInPanels())
                 panel.RunOnUiThread(panel.RefreshControls);
         }
 
         public void InvalidateControl(string ControlID)
         {
-            foreach (RibbonPanel panel in panels.ToArray())
+            foreach (RibbonPanel panel in AddInPanels())
                 panel.RunOnUiThread(() => panel.RefreshControl(ControlID));
+        }
+
+        /// <summary>The open panels of every ribbon type loaded from this add-in's ribbon object.</summary>
+        private RibbonPanel[] AddInPanels()
+        {
+            return loaded.Where(ui => ui.Ribbon == Ribbon).SelectMany(ui => ui.panels).ToArray();
         }
 
         /// <summary>
