@@ -202,7 +202,7 @@ namespace MeldaNo
             
                 
                 XElement Defaults = ConfigFile.Root.Element("DefaultValues");
-                var hash = Defaults.Element("Hash");
+                var hash = Defaults?.Element("Hash");
                 if (hash != null)
                 {
                     foreach (XElement element in Defaults.Descendants("Setting"))
@@ -233,7 +233,7 @@ namespace MeldaNo
                             catch (Exception e) {
                                 ThisAddIn.debugger.debug(e.ToString());
                             }
-                            Dict.Add(Name, holder);
+                            Dict[Name] = holder;
                         }
                     }
 
@@ -429,19 +429,24 @@ namespace MeldaNo
                 if (cipherData == null)
                     return null;
 
-                MemoryStream ms = new MemoryStream();
-                Aes alg = Aes.Create();
-                alg.Key = Key;
-                alg.IV = IV;
+                using (MemoryStream ms = new MemoryStream())
+                using (Aes alg = Aes.Create())
+                {
+                    alg.Key = Key;
+                    alg.IV = IV;
 
 
-                CryptoStream cs = new CryptoStream(ms,
-                    alg.CreateDecryptor(), CryptoStreamMode.Write);
-                cs.Write(cipherData, 0, cipherData.Length);
-                cs.Close();
-                byte[] decryptedData = ms.ToArray();
+                    using (ICryptoTransform decryptor = alg.CreateDecryptor())
+                    using (CryptoStream cs = new CryptoStream(ms,
+                        decryptor, CryptoStreamMode.Write))
+                    {
+                        cs.Write(cipherData, 0, cipherData.Length);
+                        cs.Close();
+                    }
+                    byte[] decryptedData = ms.ToArray();
 
-                return decryptedData;
+                    return decryptedData;
+                }
             }
             catch (Exception e)
             {

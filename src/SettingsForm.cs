@@ -25,8 +25,8 @@ namespace  MeldaNo {
         private Size WithInternal;
 
         /// <summary>
-        /// Starts as the stored EncryptionDefaultLevel and serves as the fallback index when a
-        /// disabled level loses focus.
+        /// Starts as the combo index of the stored EncryptionDefaultLevel and serves as the
+        /// fallback index when a disabled level loses focus.
         /// </summary>
         private int DefaultSecurityLevelInputPreviouslySelectedIndex;
         /// <summary>
@@ -34,6 +34,7 @@ namespace  MeldaNo {
         /// </summary>
         private Dictionary<int, bool> DisabledEncryptionLevels;
         private OverrideConfig OCR;
+        private ToolTip SolutipTooltip;
 
         private bool SecAtGWAddrIsValid(string Addr)
         {
@@ -106,12 +107,18 @@ namespace  MeldaNo {
             {
                 this.Localization = Globals.ThisAddIn.getLocalization();
                 OCR = Globals.ThisAddIn.OverrideConfig();
+                // The update button runs this again. DisabledEncryptionLevels is made below, so it
+                // is null only on the first run, which alone scales the sizes and attaches handlers.
+                bool FirstRun = this.DisabledEncryptionLevels == null;
 
 
                 // Design sizes are scaled by the DPI factor. At 144 DPI the factor is 1.5, so
                 // 435x560 becomes 652x840.
-                this.WithInternal = new Size((int)(WithInternal.Width * this.AutoScaleFactor.Width), (int)(WithInternal.Height * this.AutoScaleFactor.Height));
-                this.NoInternal = new Size((int)(NoInternal.Width * this.AutoScaleFactor.Width),(int)(NoInternal.Height * this.AutoScaleFactor.Height));
+                if (FirstRun)
+                {
+                    this.WithInternal = new Size((int)(WithInternal.Width * this.AutoScaleFactor.Width), (int)(WithInternal.Height * this.AutoScaleFactor.Height));
+                    this.NoInternal = new Size((int)(NoInternal.Width * this.AutoScaleFactor.Width),(int)(NoInternal.Height * this.AutoScaleFactor.Height));
+                }
 
                 // Only direct children of the form whose type is exactly Label or GroupBox get
                 // text here, keyed by control name. Controls inside the table panels are not
@@ -124,7 +131,7 @@ namespace  MeldaNo {
                     }
                 }
 
-                DefaultSecurityLevelInputPreviouslySelectedIndex = Properties.Settings.Default.EncryptionDefaultLevel;
+                DefaultSecurityLevelInputPreviouslySelectedIndex = ThisAddIn.EncryptionLevelsOrder.IndexOf(ThisAddIn.EncryptionLevelsMap[Properties.Settings.Default.EncryptionDefaultLevel]);
                 DisabledEncryptionLevels = new Dictionary<int, bool>();
                 // Every child of DefaultUsageBox must be a RadioButton, otherwise the cast yields
                 // null and the Text assignment throws. For example, enc_defaultYes reads the key
@@ -141,8 +148,9 @@ namespace  MeldaNo {
                 this.SaveButton.Text = this.Localization.GetString("SettingsFormSaveButton");
                 this.CancelButton.Text = this.Localization.GetString("SettingsFormCancelButton");
 
-                // AutoPopDelay is in milliseconds, so tips stay up for 10 seconds.
-                System.Windows.Forms.ToolTip SolutipTooltip = new ToolTip();
+                // AutoPopDelay is in milliseconds, so tips stay up for 10 seconds. A later run sets
+                // the same tooltip's texts again.
+                SolutipTooltip = SolutipTooltip ?? new ToolTip();
                 SolutipTooltip.AutoPopDelay = 10000;
 
                 // SavedUseCertificate must not be null here, since Equals is called on it.
@@ -188,6 +196,7 @@ namespace  MeldaNo {
                 LanguageSelect.SelectedValue = ThisAddIn.SupportedLocales.ContainsKey(Properties.Settings.Default.ForceLanguage ?? "") ? Properties.Settings.Default.ForceLanguage : (ThisAddIn.SupportedLocales.ContainsKey(CultureInfo.CurrentUICulture.ToString()) ? CultureInfo.CurrentUICulture.ToString() : ThisAddIn.SupportedLocales.Keys.First());
 
 
+                this.DefaultSecurityLevelInput.Items.Clear();
                 foreach (var Encryption in ThisAddIn.EncryptionLevelsOrder)
                 {
 
@@ -204,7 +213,10 @@ namespace  MeldaNo {
                 this.DefaultSecurityLevelInput.SelectedIndex = ThisAddIn.EncryptionLevelsOrder.IndexOf(ThisAddIn.EncryptionLevelsMap[Properties.Settings.Default.EncryptionDefaultLevel]); ;
 
                 // The combo is OwnerDrawFixed, so this handler does all of its item painting.
-                this.DefaultSecurityLevelInput.DrawItem += new DrawItemEventHandler(this.DefaultSecurityLevelInput_DrawItem);
+                if (FirstRun)
+                {
+                    this.DefaultSecurityLevelInput.DrawItem += new DrawItemEventHandler(this.DefaultSecurityLevelInput_DrawItem);
+                }
 
                 // The title gets the version appended.
                 this.Text = this.Localization.GetString("SettingsFormTitle") + " " + ThisAddIn.CurrentVersion;
@@ -326,16 +338,19 @@ namespace  MeldaNo {
 
                 // e.Cancel is left unset, so focus can still leave an invalid box.
                 // SaveButton_Click repeats the check.
-                this.ExtensionInput.Validating += (object sender, CancelEventArgs e) => {
-                    if (OCR.GetConfig("Extension").Locked())
-                    {
-                        return;
-                    }
-                    if (!this.ExtensionIsValid(this.ExtensionInput.Text))
-                    {
-                        this.ErrorProvider.SetError(this.ExtensionInput, this.Localization.GetString("SettingsFormExtensionInvalid"));
-                    }
-                };
+                if (FirstRun)
+                {
+                    this.ExtensionInput.Validating += (object sender, CancelEventArgs e) => {
+                        if (OCR.GetConfig("Extension").Locked())
+                        {
+                            return;
+                        }
+                        if (!this.ExtensionIsValid(this.ExtensionInput.Text))
+                        {
+                            this.ErrorProvider.SetError(this.ExtensionInput, this.Localization.GetString("SettingsFormExtensionInvalid"));
+                        }
+                    };
+                }
                 this.textBox1.Text = ThisAddIn.TrimSecAtGWAddress(Properties.Settings.Default.SecAtGWAddress);
                 this.textBox1.Enabled = !OCR.GetConfig("SecAtGWAddress").Locked();
                 if (!this.SecAtGWAddrIsValid(this.textBox1.Text) && this.textBox1.Enabled)
@@ -343,85 +358,92 @@ namespace  MeldaNo {
                     this.ErrorProvider.SetError(this.textBox1, this.Localization.GetString("SettingFormSecAtGWAddInvalid"));
                 }
 
-                this.textBox1.Validating += (object sender, CancelEventArgs e) => {
-                    if (OCR.GetConfig("SecAtGWAddress").Locked())
-                    {
-                        return;
-                    }
-                    // Writing Text fires textBox1_TextChanged, which may clear the error. The
-                    // validity check runs after it, so its error is the one left showing.
-                    this.textBox1.Text = ThisAddIn.TrimSecAtGWAddress(this.textBox1.Text);
-                    if (!this.SecAtGWAddrIsValid(this.textBox1.Text))
-                    {
-                        this.ErrorProvider.SetError(this.textBox1, this.Localization.GetString("SettingFormSecAtGWAddInvalid"));
-                    }
-                };
+                if (FirstRun)
+                {
+                    this.textBox1.Validating += (object sender, CancelEventArgs e) => {
+                        if (OCR.GetConfig("SecAtGWAddress").Locked())
+                        {
+                            return;
+                        }
+                        // Writing Text fires textBox1_TextChanged, which may clear the error. The
+                        // validity check runs after it, so its error is the one left showing.
+                        this.textBox1.Text = ThisAddIn.TrimSecAtGWAddress(this.textBox1.Text);
+                        if (!this.SecAtGWAddrIsValid(this.textBox1.Text))
+                        {
+                            this.ErrorProvider.SetError(this.textBox1, this.Localization.GetString("SettingFormSecAtGWAddInvalid"));
+                        }
+                    };
+                }
 
                 // Keys are positions in EncryptionLevelsOrder. These match the combo indices
                 // because the items were added in that order. Each name must be in the list:
-                // IndexOf gives -1 for a missing one, and a second missing name would make Add
-                // throw on the repeated -1 key.
-                DisabledEncryptionLevels.Add(ThisAddIn.EncryptionLevelsOrder.IndexOf("Letter"), !this.LetterEnabledInput.Checked);
-                DisabledEncryptionLevels.Add(ThisAddIn.EncryptionLevelsOrder.IndexOf("Password"), !this.EnablePasswordInput.Checked);
-                DisabledEncryptionLevels.Add(ThisAddIn.EncryptionLevelsOrder.IndexOf("GSM"), !this.EnableGSMInput.Checked);
-                DisabledEncryptionLevels.Add(ThisAddIn.EncryptionLevelsOrder.IndexOf("SSN"), !this.EnableSSNInput.Checked);
-                DisabledEncryptionLevels.Add(ThisAddIn.EncryptionLevelsOrder.IndexOf("STIV"), !this.EnableSTIVInput.Checked);
-                DisabledEncryptionLevels.Add(ThisAddIn.EncryptionLevelsOrder.IndexOf("MailOTP"), !this.cbMailOtpEnabled.Checked);
-                DisabledEncryptionLevels.Add(ThisAddIn.EncryptionLevelsOrder.IndexOf("AnySSN"), !this.cbAnySSNEnabled.Checked);
+                // IndexOf gives -1 for a missing one, which two missing names would share. On a
+                // later run the handlers may already have set a level when its checkbox was set.
+                DisabledEncryptionLevels[ThisAddIn.EncryptionLevelsOrder.IndexOf("Letter")] = !this.LetterEnabledInput.Checked;
+                DisabledEncryptionLevels[ThisAddIn.EncryptionLevelsOrder.IndexOf("Password")] = !this.EnablePasswordInput.Checked;
+                DisabledEncryptionLevels[ThisAddIn.EncryptionLevelsOrder.IndexOf("GSM")] = !this.EnableGSMInput.Checked;
+                DisabledEncryptionLevels[ThisAddIn.EncryptionLevelsOrder.IndexOf("SSN")] = !this.EnableSSNInput.Checked;
+                DisabledEncryptionLevels[ThisAddIn.EncryptionLevelsOrder.IndexOf("STIV")] = !this.EnableSTIVInput.Checked;
+                DisabledEncryptionLevels[ThisAddIn.EncryptionLevelsOrder.IndexOf("MailOTP")] = !this.cbMailOtpEnabled.Checked;
+                DisabledEncryptionLevels[ThisAddIn.EncryptionLevelsOrder.IndexOf("AnySSN")] = !this.cbAnySSNEnabled.Checked;
 
 
-                this.LetterEnabledInput.CheckedChanged += (a, _) =>
+                if (FirstRun)
                 {
-                    var Level = ThisAddIn.EncryptionLevelsOrder.IndexOf("Letter");
-                    // Remove is a no-op for a missing key, so this pair works whether or not the
-                    // entry exists. Add alone would throw on an existing key.
-                    DisabledEncryptionLevels.Remove(Level);
-                    DisabledEncryptionLevels.Add(Level, !this.LetterEnabledInput.Checked);
-                };
+                    this.LetterEnabledInput.CheckedChanged += (a, _) =>
+                    {
+                        var Level = ThisAddIn.EncryptionLevelsOrder.IndexOf("Letter");
+                        // Remove is a no-op for a missing key, so this pair works whether or not the
+                        // entry exists. Add alone would throw on an existing key.
+                        DisabledEncryptionLevels.Remove(Level);
+                        DisabledEncryptionLevels.Add(Level, !this.LetterEnabledInput.Checked);
+                    };
 
-                this.EnablePasswordInput.CheckedChanged += (a, _) =>
-                {
-                    var Level = ThisAddIn.EncryptionLevelsOrder.IndexOf("Password");
-                    DisabledEncryptionLevels.Remove(Level);
-                    DisabledEncryptionLevels.Add(Level, !this.EnablePasswordInput.Checked);
-                };
+                    this.EnablePasswordInput.CheckedChanged += (a, _) =>
+                    {
+                        var Level = ThisAddIn.EncryptionLevelsOrder.IndexOf("Password");
+                        DisabledEncryptionLevels.Remove(Level);
+                        DisabledEncryptionLevels.Add(Level, !this.EnablePasswordInput.Checked);
+                    };
 
-                this.EnableSSNInput.CheckedChanged += (a, _) =>
-                {
-                    var Level = ThisAddIn.EncryptionLevelsOrder.IndexOf("SSN");
-                    DisabledEncryptionLevels.Remove(Level);
-                    DisabledEncryptionLevels.Add(Level, !this.EnableSSNInput.Checked);
-                };
+                    this.EnableSSNInput.CheckedChanged += (a, _) =>
+                    {
+                        var Level = ThisAddIn.EncryptionLevelsOrder.IndexOf("SSN");
+                        DisabledEncryptionLevels.Remove(Level);
+                        DisabledEncryptionLevels.Add(Level, !this.EnableSSNInput.Checked);
+                    };
 
-                this.EnableGSMInput.CheckedChanged += (a, _) =>
-                {
-                    var Level = ThisAddIn.EncryptionLevelsOrder.IndexOf("GSM");
-                    DisabledEncryptionLevels.Remove(Level);
-                    DisabledEncryptionLevels.Add(Level, !this.EnableGSMInput.Checked);
-                };
+                    this.EnableGSMInput.CheckedChanged += (a, _) =>
+                    {
+                        var Level = ThisAddIn.EncryptionLevelsOrder.IndexOf("GSM");
+                        DisabledEncryptionLevels.Remove(Level);
+                        DisabledEncryptionLevels.Add(Level, !this.EnableGSMInput.Checked);
+                    };
 
-                this.EnableSTIVInput.CheckedChanged += (a, _) =>
-                {
-                    // The STIV extension box is editable only while STIV is checked.
-                    this.STIVExtensionInput.Enabled = this.EnableSTIVInput.Checked;
-                    var Level = ThisAddIn.EncryptionLevelsOrder.IndexOf("STIV");
-                    DisabledEncryptionLevels.Remove(Level);
-                    DisabledEncryptionLevels.Add(Level, !this.EnableSTIVInput.Checked);
-                };
+                    this.EnableSTIVInput.CheckedChanged += (a, _) =>
+                    {
+                        // The STIV extension box is editable only while STIV is checked and the
+                        // organization has not locked the extension.
+                        this.STIVExtensionInput.Enabled = this.EnableSTIVInput.Checked && !OCR.GetConfig("STIVExtension").Locked();
+                        var Level = ThisAddIn.EncryptionLevelsOrder.IndexOf("STIV");
+                        DisabledEncryptionLevels.Remove(Level);
+                        DisabledEncryptionLevels.Add(Level, !this.EnableSTIVInput.Checked);
+                    };
 
-                this.cbMailOtpEnabled.CheckedChanged += (a, _) =>
-                {
-                    var Level = ThisAddIn.EncryptionLevelsOrder.IndexOf("MailOTP");
-                    DisabledEncryptionLevels.Remove(Level);
-                    DisabledEncryptionLevels.Add(Level, !this.cbMailOtpEnabled.Checked);
-                };
+                    this.cbMailOtpEnabled.CheckedChanged += (a, _) =>
+                    {
+                        var Level = ThisAddIn.EncryptionLevelsOrder.IndexOf("MailOTP");
+                        DisabledEncryptionLevels.Remove(Level);
+                        DisabledEncryptionLevels.Add(Level, !this.cbMailOtpEnabled.Checked);
+                    };
 
-                this.cbAnySSNEnabled.CheckedChanged += (a, _) =>
-                {
-                    var Level = ThisAddIn.EncryptionLevelsOrder.IndexOf("AnySSN");
-                    DisabledEncryptionLevels.Remove(Level);
-                    DisabledEncryptionLevels.Add(Level, !this.cbAnySSNEnabled.Checked);
-                };
+                    this.cbAnySSNEnabled.CheckedChanged += (a, _) =>
+                    {
+                        var Level = ThisAddIn.EncryptionLevelsOrder.IndexOf("AnySSN");
+                        DisabledEncryptionLevels.Remove(Level);
+                        DisabledEncryptionLevels.Add(Level, !this.cbAnySSNEnabled.Checked);
+                    };
+                }
 
                 // This runs after the lock-based Enabled above, so an off STIV setting disables
                 // the extension box even when it is not locked.

@@ -117,14 +117,31 @@ namespace MeldaNo.Tests
         }
 
         [Fact]
+        public void RetrievingTheConfigurationAgainKeepsOneSetOfLevels()
+        {
+            Defaults();
+            Settings.Default.GSMEnabled = true;
+            Open(form =>
+            {
+                Find<CheckBox>(form, "EnableGSMInput").Checked = false;
+                typeof(SettingsForm).GetMethod("CheckUpdatesButton_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, EventArgs.Empty });
+                Assert.Equal(ThisAddIn.EncryptionLevelsOrder.Count, Find<ComboBox>(form, "DefaultSecurityLevelInput").Items.Count);
+                Assert.True(Find<CheckBox>(form, "EnableGSMInput").Checked);
+                form.Close();
+            });
+        }
+
+        [Fact]
         public void TheOrganizationsLocksAndHiddenSettingsShowInTheForm()
         {
             Defaults();
             string file = Path.Combine(Path.GetTempPath(), "meldano-locks-" + Guid.NewGuid().ToString("N") + ".config");
             new XDocument(new XElement("Configuration", new XElement("DefaultValues", new XElement("Hash", "locks-1"),
                 new XElement("Setting", new XAttribute("name", "SaveRegisterInfoCreateNew"), new XAttribute("serializeAs", "Boolean"), new XAttribute("locked", "True"), "True"),
-                new XElement("Setting", new XAttribute("name", "LetterEnabled"), new XAttribute("serializeAs", "Boolean"), new XAttribute("visible", "False"), "False")))).Save(file);
+                new XElement("Setting", new XAttribute("name", "LetterEnabled"), new XAttribute("serializeAs", "Boolean"), new XAttribute("visible", "False"), "False"),
+                new XElement("Setting", new XAttribute("name", "STIVExtension"), new XAttribute("serializeAs", "String"), new XAttribute("locked", "True"), "stiv")))).Save(file);
             Settings.Default.SecAtGWAddress = "";
+            Settings.Default.STIVEnabled = false;
             Host.ThisAddIn.ResetOCR();
             try
             {
@@ -135,6 +152,8 @@ namespace MeldaNo.Tests
                     Assert.True(Find<CheckBox>(form, "PromptOnSendInput").Enabled);
                     Assert.False(Find<CheckBox>(form, "LetterEnabledInput").Visible);
                     Assert.True(Find<CheckBox>(form, "EnableGSMInput").Visible);
+                    Find<CheckBox>(form, "EnableSTIVInput").Checked = true;
+                    Assert.False(Find<TextBox>(form, "STIVExtensionInput").Enabled);
                     form.Close();
                 });
             }
