@@ -30,13 +30,13 @@ namespace MeldaNo
             this.SkipMyDomainInput = new System.Windows.Forms.CheckBox();
             this.EnableSTIVInput = new System.Windows.Forms.CheckBox();
             this.EnableSSNInput = new System.Windows.Forms.CheckBox();
-            this.DInternalEnabledLabel = new System.Windows.Forms.CheckBox();
+            this.DInternalEnabledInput = new System.Windows.Forms.CheckBox();
             this.DInternalLabel = new System.Windows.Forms.Label();
             this.DefaultUsageBox = new System.Windows.Forms.GroupBox();
             this.enc_defaultYes = new System.Windows.Forms.RadioButton();
             this.enc_defaultExtension = new System.Windows.Forms.RadioButton();
             this.enc_defaultNo = new System.Windows.Forms.RadioButton();
-            this.textBox1 = new System.Windows.Forms.TextBox();
+            this.SecAtGWAddrInput = new System.Windows.Forms.TextBox();
             this.SecAtGWAddrLabel = new System.Windows.Forms.Label();
             this.CertResetButton = new System.Windows.Forms.Button();
             this.ErrorProvider = new System.Windows.Forms.ErrorProvider(this.components);
@@ -64,13 +64,13 @@ namespace MeldaNo
             this.lblAnySSNEnabled = new System.Windows.Forms.Label();
             this.cbAnySSNEnabled = new System.Windows.Forms.CheckBox();
             this.LanguageSelectLabel = new System.Windows.Forms.Label();
-            this.tableLayoutPanel1 = new System.Windows.Forms.TableLayoutPanel();
+            this.LanguageTable = new System.Windows.Forms.TableLayoutPanel();
             this.LanguageSelect = new System.Windows.Forms.ComboBox();
             this.DefaultUsageBox.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.ErrorProvider)).BeginInit();
             this.UserCustomizationPanel.SuspendLayout();
             this.SecurityLevelTable.SuspendLayout();
-            this.tableLayoutPanel1.SuspendLayout();
+            this.LanguageTable.SuspendLayout();
             this.SuspendLayout();
             // 
             // SaveButton
@@ -206,16 +206,16 @@ namespace MeldaNo
             this.EnableSSNInput.TabIndex = 2;
             this.EnableSSNInput.UseVisualStyleBackColor = true;
             // 
-            // DInternalEnabledLabel
+            // DInternalEnabledInput
             // 
-            this.DInternalEnabledLabel.AutoSize = true;
-            this.DInternalEnabledLabel.Location = new System.Drawing.Point(12, 509);
-            this.DInternalEnabledLabel.Name = "DInternalEnabledLabel";
-            this.DInternalEnabledLabel.Size = new System.Drawing.Size(103, 17);
-            this.DInternalEnabledLabel.TabIndex = 7;
-            this.DInternalEnabledLabel.Text = "Service enabled";
-            this.DInternalEnabledLabel.UseVisualStyleBackColor = true;
-            this.DInternalEnabledLabel.CheckedChanged += new System.EventHandler(this.DInternalEnabledLabel_CheckedChanged);
+            this.DInternalEnabledInput.AutoSize = true;
+            this.DInternalEnabledInput.Location = new System.Drawing.Point(12, 509);
+            this.DInternalEnabledInput.Name = "DInternalEnabledInput";
+            this.DInternalEnabledInput.Size = new System.Drawing.Size(103, 17);
+            this.DInternalEnabledInput.TabIndex = 7;
+            this.DInternalEnabledInput.Text = "Service enabled";
+            this.DInternalEnabledInput.UseVisualStyleBackColor = true;
+            this.DInternalEnabledInput.CheckedChanged += new System.EventHandler(this.DInternalEnabledInput_CheckedChanged);
             // 
             // DInternalLabel
             // 
@@ -272,13 +272,13 @@ namespace MeldaNo
             this.enc_defaultNo.Text = "Do not use";
             this.enc_defaultNo.UseVisualStyleBackColor = true;
             // 
-            // textBox1
+            // SecAtGWAddrInput
             // 
-            this.textBox1.Location = new System.Drawing.Point(9, 466);
-            this.textBox1.Name = "textBox1";
-            this.textBox1.Size = new System.Drawing.Size(284, 20);
-            this.textBox1.TabIndex = 8;
-            this.textBox1.TextChanged += new System.EventHandler(this.textBox1_TextChanged);
+            this.SecAtGWAddrInput.Location = new System.Drawing.Point(9, 466);
+            this.SecAtGWAddrInput.Name = "SecAtGWAddrInput";
+            this.SecAtGWAddrInput.Size = new System.Drawing.Size(284, 20);
+            this.SecAtGWAddrInput.TabIndex = 8;
+            this.SecAtGWAddrInput.TextChanged += new System.EventHandler(this.SecAtGWAddrInput_TextChanged);
             // 
             // SecAtGWAddrLabel
             // 
@@ -570,7 +570,7 @@ namespace MeldaNo
             this.lblAnySSNEnabled.Size = new System.Drawing.Size(83, 13);
             this.lblAnySSNEnabled.TabIndex = 10018;
             this.lblAnySSNEnabled.Text = "Enable AnySSN";
-            this.lblAnySSNEnabled.Click += new System.EventHandler(this.label1_Click);
+            this.lblAnySSNEnabled.Click += new System.EventHandler(this.lblAnySSNEnabled_Click);
             // 
             // cbAnySSNEnabled
             // 
@@ -580,7 +580,7 @@ namespace MeldaNo
             this.cbAnySSNEnabled.Size = new System.Drawing.Size(15, 14);
             this.cbAnySSNEnabled.TabIndex = 10019;
             this.cbAnySSNEnabled.UseVisualStyleBackColor = true;
-            this.cbAnySSNEnabled.CheckedChanged += new System.EventHandler(this.checkBox1_CheckedChanged);
+            this.cbAnySSNEnabled.CheckedChanged += new System.EventHandler(this.cbAnySSNEnabled_CheckedChanged);
             // 
             // LanguageSelectLabel
             // 
@@ -593,24 +593,24 @@ namespace MeldaNo
             this.LanguageSelectLabel.Text = "Language";
             this.LanguageSelectLabel.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
             // 
-            // tableLayoutPanel1
+            // LanguageTable
             // 
-            this.tableLayoutPanel1.ColumnCount = 2;
-            this.tableLayoutPanel1.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 60F));
-            this.tableLayoutPanel1.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 40F));
-            this.tableLayoutPanel1.Controls.Add(this.LanguageSelectLabel, 0, 0);
-            this.tableLayoutPanel1.Controls.Add(this.LanguageSelect, 1, 0);
-            this.tableLayoutPanel1.Location = new System.Drawing.Point(5, 5);
-            this.tableLayoutPanel1.Name = "tableLayoutPanel1";
-            this.tableLayoutPanel1.RowCount = 1;
-            this.tableLayoutPanel1.RowStyles.Add(new System.Windows.Forms.RowStyle());
-            this.tableLayoutPanel1.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 27F));
-            this.tableLayoutPanel1.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 27F));
-            this.tableLayoutPanel1.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 27F));
-            this.tableLayoutPanel1.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 27F));
-            this.tableLayoutPanel1.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 27F));
-            this.tableLayoutPanel1.Size = new System.Drawing.Size(401, 27);
-            this.tableLayoutPanel1.TabIndex = 10005;
+            this.LanguageTable.ColumnCount = 2;
+            this.LanguageTable.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 60F));
+            this.LanguageTable.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 40F));
+            this.LanguageTable.Controls.Add(this.LanguageSelectLabel, 0, 0);
+            this.LanguageTable.Controls.Add(this.LanguageSelect, 1, 0);
+            this.LanguageTable.Location = new System.Drawing.Point(5, 5);
+            this.LanguageTable.Name = "LanguageTable";
+            this.LanguageTable.RowCount = 1;
+            this.LanguageTable.RowStyles.Add(new System.Windows.Forms.RowStyle());
+            this.LanguageTable.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 27F));
+            this.LanguageTable.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 27F));
+            this.LanguageTable.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 27F));
+            this.LanguageTable.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 27F));
+            this.LanguageTable.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 27F));
+            this.LanguageTable.Size = new System.Drawing.Size(401, 27);
+            this.LanguageTable.TabIndex = 10005;
             // 
             // LanguageSelect
             // 
@@ -631,15 +631,15 @@ namespace MeldaNo
             this.AutoSize = true;
             this.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
             this.ClientSize = new System.Drawing.Size(419, 666);
-            this.Controls.Add(this.tableLayoutPanel1);
+            this.Controls.Add(this.LanguageTable);
             this.Controls.Add(this.SecurityLevelTable);
             this.Controls.Add(this.UserCustomizationPanel);
             this.Controls.Add(this.CheckUpdatesButton);
             this.Controls.Add(this.CertResetButton);
-            this.Controls.Add(this.DInternalEnabledLabel);
+            this.Controls.Add(this.DInternalEnabledInput);
             this.Controls.Add(this.DInternalLabel);
             this.Controls.Add(this.DefaultUsageBox);
-            this.Controls.Add(this.textBox1);
+            this.Controls.Add(this.SecAtGWAddrInput);
             this.Controls.Add(this.SecAtGWAddrLabel);
             this.Controls.Add(this.CancelButton);
             this.Controls.Add(this.SaveButton);
@@ -657,8 +657,8 @@ namespace MeldaNo
             this.UserCustomizationPanel.PerformLayout();
             this.SecurityLevelTable.ResumeLayout(false);
             this.SecurityLevelTable.PerformLayout();
-            this.tableLayoutPanel1.ResumeLayout(false);
-            this.tableLayoutPanel1.PerformLayout();
+            this.LanguageTable.ResumeLayout(false);
+            this.LanguageTable.PerformLayout();
             this.ResumeLayout(false);
             this.PerformLayout();
 
@@ -672,13 +672,13 @@ namespace MeldaNo
         private System.Windows.Forms.Label ExistingOnlyLabel;
         private System.Windows.Forms.Label enableSSNLabel;
         private System.Windows.Forms.CheckBox EnableSSNInput;
-        private System.Windows.Forms.CheckBox DInternalEnabledLabel;
+        private System.Windows.Forms.CheckBox DInternalEnabledInput;
         private System.Windows.Forms.Label DInternalLabel;
         private System.Windows.Forms.GroupBox DefaultUsageBox;
         private System.Windows.Forms.RadioButton enc_defaultYes;
         private System.Windows.Forms.RadioButton enc_defaultExtension;
         private System.Windows.Forms.RadioButton enc_defaultNo;
-        private System.Windows.Forms.TextBox textBox1;
+        private System.Windows.Forms.TextBox SecAtGWAddrInput;
         private System.Windows.Forms.Label SecAtGWAddrLabel;
         private System.Windows.Forms.Button CertResetButton;
         private System.Windows.Forms.ErrorProvider ErrorProvider;
@@ -707,7 +707,7 @@ namespace MeldaNo
         private System.Windows.Forms.CheckBox EnablePasswordInput;
         private System.Windows.Forms.Label DSigningEnabledLabel;
         private System.Windows.Forms.CheckBox DSigningEnabled;
-        private System.Windows.Forms.TableLayoutPanel tableLayoutPanel1;
+        private System.Windows.Forms.TableLayoutPanel LanguageTable;
         private System.Windows.Forms.Label LanguageSelectLabel;
         private System.Windows.Forms.ComboBox LanguageSelect;
         private System.Windows.Forms.Label lblAnySSNEnabled;

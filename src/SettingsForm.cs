@@ -165,7 +165,7 @@ namespace  MeldaNo {
                 SolutipTooltip.SetToolTip(this.enableSSNLabel, this.Localization.GetString("SettingsFormEnableSSNTooltip"));
                 SolutipTooltip.SetToolTip(this.SendPromptLabel, this.Localization.GetString("SettingsFormPromptOnSendTooltip"));
                 SolutipTooltip.SetToolTip(this.ExistingOnlyLabel, this.Localization.GetString("SettingsFormExistingOnlyTooltip"));
-                SolutipTooltip.SetToolTip(this.DInternalEnabledLabel, this.Localization.GetString("SettingsFormDInternalEnabledTooltip"));
+                SolutipTooltip.SetToolTip(this.DInternalEnabledInput, this.Localization.GetString("SettingsFormDInternalEnabledTooltip"));
                 SolutipTooltip.SetToolTip(this.SaveMobileContactInfoInput, this.Localization.GetString("SettingsFormSaveContactTooltip"));
                 SolutipTooltip.SetToolTip(this.SaveMobileContactInfoLabel, this.Localization.GetString("SettingsFormSaveContactTooltip"));
 
@@ -173,7 +173,7 @@ namespace  MeldaNo {
                 SolutipTooltip.SetToolTip(this.SaveSSNContactInfoLabel, this.Localization.GetString("SettingsFormSaveContactTooltip"));
 
                 SolutipTooltip.SetToolTip(this.SecAtGWAddrLabel, this.Localization.GetString("SettingsFormSecAtGWAddressToolTip"));
-                SolutipTooltip.SetToolTip(this.textBox1, this.Localization.GetString("SettingsFormSecAtGWAddressToolTip"));
+                SolutipTooltip.SetToolTip(this.SecAtGWAddrInput, this.Localization.GetString("SettingsFormSecAtGWAddressToolTip"));
                 SolutipTooltip.SetToolTip(this.DefaultUsageBox, this.Localization.GetString("SettingsFormSecureMessageHandlerTooltip"));
                 SolutipTooltip.SetToolTip(this.SkipMyDomainInput, this.Localization.GetString("SettingsFormSkipMyDomainTooltip"));
                 SolutipTooltip.SetToolTip(this.SkipMyDomainLabel, this.Localization.GetString("SettingsFormSkipMyDomainTooltip"));
@@ -238,7 +238,7 @@ namespace  MeldaNo {
                 this.STIVExtensionLabel.Text = this.Localization.GetString("SettingsFormSTIVExtension");
 
                 this.SkipMyDomainLabel.Text = this.Localization.GetString("SettingsFormSkipMyDomain");
-                this.DInternalEnabledLabel.Text = this.Localization.GetString("SettingsFormDInternalEnabled");
+                this.DInternalEnabledInput.Text = this.Localization.GetString("SettingsFormDInternalEnabled");
                 this.DSigningEnabledLabel.Text = this.Localization.GetString("SettingsFormDSigningEnabled");
                 this.lblMailOtpEnabled.Text = this.Localization.GetString("SettingsFormMailOtpEnabled");
                 this.lblAnySSNEnabled.Text = this.Localization.GetString("SettingsFormAnySSNEnabled");
@@ -256,11 +256,11 @@ namespace  MeldaNo {
                 this.STIVExtensionInput.Text = Properties.Settings.Default.STIVExtension;
                 this.DSigningEnabled.Checked = Properties.Settings.Default.DSigningEnabled;
                 this.SkipMyDomainInput.Checked = Properties.Settings.Default.MyDomainNoDialog;
-                // Setting Checked fires DInternalEnabledLabel_CheckedChanged when the value
-                // changes. textBox1 is still empty at this point, so the required-address error
-                // may be set here. Filling textBox1.Text below fires textBox1_TextChanged, which
+                // Setting Checked fires DInternalEnabledInput_CheckedChanged when the value
+                // changes. SecAtGWAddrInput is still empty at this point, so the required-address error
+                // may be set here. Filling SecAtGWAddrInput.Text below fires SecAtGWAddrInput_TextChanged, which
                 // checks that error again.
-                this.DInternalEnabledLabel.Checked = Properties.Settings.Default.DInternalEnabled;
+                this.DInternalEnabledInput.Checked = Properties.Settings.Default.DInternalEnabled;
                 this.cbMailOtpEnabled.Checked = Properties.Settings.Default.MailOtpEnabled;
                 this.cbAnySSNEnabled.Checked = Properties.Settings.Default.AnySSNEnabled;
    
@@ -291,7 +291,7 @@ namespace  MeldaNo {
                 this.cbMailOtpEnabled.Enabled = !OCR.GetConfig("MailOtpEnabled").Locked();
                 this.cbAnySSNEnabled.Enabled = !OCR.GetConfig("AnySSNEnabled").Locked();
                 
-                this.DInternalEnabledLabel.Enabled = !OCR.GetConfig("DInternalEnabled").Locked();
+                this.DInternalEnabledInput.Enabled = !OCR.GetConfig("DInternalEnabled").Locked();
 
 
                 // Each input is shown or hidden together with its label.
@@ -325,9 +325,9 @@ namespace  MeldaNo {
                 this.cbMailOtpEnabled.Visible = this.lblMailOtpEnabled.Visible = OCR.GetConfig("MailOtpEnabled").Visible();
                 this.cbAnySSNEnabled.Visible = this.lblAnySSNEnabled.Visible = OCR.GetConfig("AnySSNEnabled").Visible();
 
-                this.SecAtGWAddrLabel.Visible = this.textBox1.Visible = OCR.GetConfig("SecAtGWAddress").Visible();
+                this.SecAtGWAddrLabel.Visible = this.SecAtGWAddrInput.Visible = OCR.GetConfig("SecAtGWAddress").Visible();
 
-                this.DInternalEnabledLabel.Visible = this.DInternalLabel.Visible = OCR.GetConfig("DInternalEnabled").Visible();
+                this.DInternalEnabledInput.Visible = this.DInternalLabel.Visible = OCR.GetConfig("DInternalEnabled").Visible();
                 
 
                 // Locked values are not flagged, because the user cannot change them.
@@ -351,26 +351,26 @@ namespace  MeldaNo {
                         }
                     };
                 }
-                this.textBox1.Text = ThisAddIn.TrimSecAtGWAddress(Properties.Settings.Default.SecAtGWAddress);
-                this.textBox1.Enabled = !OCR.GetConfig("SecAtGWAddress").Locked();
-                if (!this.SecAtGWAddrIsValid(this.textBox1.Text) && this.textBox1.Enabled)
+                this.SecAtGWAddrInput.Text = ThisAddIn.TrimSecAtGWAddress(Properties.Settings.Default.SecAtGWAddress);
+                this.SecAtGWAddrInput.Enabled = !OCR.GetConfig("SecAtGWAddress").Locked();
+                if (!this.SecAtGWAddrIsValid(this.SecAtGWAddrInput.Text) && this.SecAtGWAddrInput.Enabled)
                 {
-                    this.ErrorProvider.SetError(this.textBox1, this.Localization.GetString("SettingFormSecAtGWAddInvalid"));
+                    this.ErrorProvider.SetError(this.SecAtGWAddrInput, this.Localization.GetString("SettingFormSecAtGWAddInvalid"));
                 }
 
                 if (FirstRun)
                 {
-                    this.textBox1.Validating += (object sender, CancelEventArgs e) => {
+                    this.SecAtGWAddrInput.Validating += (object sender, CancelEventArgs e) => {
                         if (OCR.GetConfig("SecAtGWAddress").Locked())
                         {
                             return;
                         }
-                        // Writing Text fires textBox1_TextChanged, which may clear the error. The
+                        // Writing Text fires SecAtGWAddrInput_TextChanged, which may clear the error. The
                         // validity check runs after it, so its error is the one left showing.
-                        this.textBox1.Text = ThisAddIn.TrimSecAtGWAddress(this.textBox1.Text);
-                        if (!this.SecAtGWAddrIsValid(this.textBox1.Text))
+                        this.SecAtGWAddrInput.Text = ThisAddIn.TrimSecAtGWAddress(this.SecAtGWAddrInput.Text);
+                        if (!this.SecAtGWAddrIsValid(this.SecAtGWAddrInput.Text))
                         {
-                            this.ErrorProvider.SetError(this.textBox1, this.Localization.GetString("SettingFormSecAtGWAddInvalid"));
+                            this.ErrorProvider.SetError(this.SecAtGWAddrInput, this.Localization.GetString("SettingFormSecAtGWAddInvalid"));
                         }
                     };
                 }
@@ -543,11 +543,11 @@ namespace  MeldaNo {
 
                 // Trimmed once here so the check, the change test and the stored value all see the
                 // same text.
-                this.textBox1.Text = ThisAddIn.TrimSecAtGWAddress(this.textBox1.Text);
+                this.SecAtGWAddrInput.Text = ThisAddIn.TrimSecAtGWAddress(this.SecAtGWAddrInput.Text);
 
                 // SecAtGWAddrIsValid accepts an empty string, so emptiness is tested separately
                 // when DInternal is on.
-                if (this.DInternalEnabledLabel.Checked && ((this.textBox1.Text.Length == 0 || !this.SecAtGWAddrIsValid(this.textBox1.Text)) && !OCR.GetConfig("SecAtGWAddress").Locked()))
+                if (this.DInternalEnabledInput.Checked && ((this.SecAtGWAddrInput.Text.Length == 0 || !this.SecAtGWAddrIsValid(this.SecAtGWAddrInput.Text)) && !OCR.GetConfig("SecAtGWAddress").Locked()))
                 {
                     MessageBox.Show(this.Localization.GetString("SettingsFormDInternalRequiresAddr"));
                     return;
@@ -588,15 +588,15 @@ namespace  MeldaNo {
 
 
                 
-                Properties.Settings.Default.DInternalEnabled = this.DInternalEnabledLabel.Checked;
+                Properties.Settings.Default.DInternalEnabled = this.DInternalEnabledInput.Checked;
                 
                 // The comparison must happen before the new value is stored, otherwise the two
                 // would always match. The stored form is lowercased.
-                if (this.textBox1.Text != Properties.Settings.Default.SecAtGWAddress)
+                if (this.SecAtGWAddrInput.Text != Properties.Settings.Default.SecAtGWAddress)
                 {
                     Globals.ThisAddIn.ResetOCR();
                 }
-                Properties.Settings.Default.SecAtGWAddress = this.textBox1.Text.ToLower();
+                Properties.Settings.Default.SecAtGWAddress = this.SecAtGWAddrInput.Text.ToLower();
 
 
                 // Nothing on the form changes this, so Ask is always the mode saved.
@@ -664,7 +664,7 @@ namespace  MeldaNo {
             }
         }
 
-        private void tableLayoutPanel1_Paint(object sender, PaintEventArgs e)
+        private void LanguageTable_Paint(object sender, PaintEventArgs e)
         {
 
         }
@@ -673,23 +673,23 @@ namespace  MeldaNo {
         /// Turning DInternal on only flags an empty address. Full validation waits until the box is
         /// left or the form is saved.
         /// </summary>
-        private void DInternalEnabledLabel_CheckedChanged(object sender, System.EventArgs e)
+        private void DInternalEnabledInput_CheckedChanged(object sender, System.EventArgs e)
         {
 
             try
             {
-                if (this.DInternalEnabledLabel.Checked == true)
+                if (this.DInternalEnabledInput.Checked == true)
                 {
                     this.ShowDInternalSettings(1);
-                    if (string.IsNullOrEmpty(this.textBox1.Text))
+                    if (string.IsNullOrEmpty(this.SecAtGWAddrInput.Text))
                     {
-                        this.ErrorProvider.SetError(this.textBox1, this.Localization.GetString("SettingsFormDInternalRequiresAddr"));
+                        this.ErrorProvider.SetError(this.SecAtGWAddrInput, this.Localization.GetString("SettingsFormDInternalRequiresAddr"));
                     }
                 }
                 else
                 {
                     this.ShowDInternalSettings(0);
-                    this.ErrorProvider.SetError(this.textBox1, "");
+                    this.ErrorProvider.SetError(this.SecAtGWAddrInput, "");
                 }
             }catch (System.Exception a)
             {
@@ -718,24 +718,24 @@ namespace  MeldaNo {
         /// <summary>
         /// Only emptiness is checked on each change, and only while DInternal is on.
         /// </summary>
-        private void textBox1_TextChanged(object sender, System.EventArgs e)
+        private void SecAtGWAddrInput_TextChanged(object sender, System.EventArgs e)
         {
             try
             {
-                if (this.DInternalEnabledLabel.Checked == true)
+                if (this.DInternalEnabledInput.Checked == true)
                 {
-                    if (string.IsNullOrEmpty(this.textBox1.Text))
+                    if (string.IsNullOrEmpty(this.SecAtGWAddrInput.Text))
                     {
-                        this.ErrorProvider.SetError(this.textBox1, this.Localization.GetString("SettingsFormDInternalRequiresAddr"));
+                        this.ErrorProvider.SetError(this.SecAtGWAddrInput, this.Localization.GetString("SettingsFormDInternalRequiresAddr"));
                     }
                     else
                     {
-                        this.ErrorProvider.SetError(this.textBox1, "");
+                        this.ErrorProvider.SetError(this.SecAtGWAddrInput, "");
                     }
                 }
                 else
                 {
-                    this.ErrorProvider.SetError(this.textBox1, "");
+                    this.ErrorProvider.SetError(this.SecAtGWAddrInput, "");
                 }
             } catch (System.Exception a)
             {
@@ -755,14 +755,14 @@ namespace  MeldaNo {
                 {
                     return;
                 }
-                this.textBox1.Text = ThisAddIn.TrimSecAtGWAddress(this.textBox1.Text);
-                if (string.IsNullOrEmpty(this.textBox1.Text) || !this.SecAtGWAddrIsValid(this.textBox1.Text))
+                this.SecAtGWAddrInput.Text = ThisAddIn.TrimSecAtGWAddress(this.SecAtGWAddrInput.Text);
+                if (string.IsNullOrEmpty(this.SecAtGWAddrInput.Text) || !this.SecAtGWAddrIsValid(this.SecAtGWAddrInput.Text))
                 {
-                    this.ErrorProvider.SetError(this.textBox1, this.Localization.GetString("SettingsFormDInternalRequiresAddr"));
+                    this.ErrorProvider.SetError(this.SecAtGWAddrInput, this.Localization.GetString("SettingsFormDInternalRequiresAddr"));
                     return;
                 }
-                if (Properties.Settings.Default.SecAtGWAddress != this.textBox1.Text){
-                    Properties.Settings.Default.SecAtGWAddress = this.textBox1.Text.ToLower();
+                if (Properties.Settings.Default.SecAtGWAddress != this.SecAtGWAddrInput.Text){
+                    Properties.Settings.Default.SecAtGWAddress = this.SecAtGWAddrInput.Text.ToLower();
                 }
 
                 OCR.LoadOverrideConfig();
@@ -900,12 +900,12 @@ namespace  MeldaNo {
             }
         }
 
-        private void label1_Click(object sender, System.EventArgs e)
+        private void lblAnySSNEnabled_Click(object sender, System.EventArgs e)
         {
 
         }
 
-        private void checkBox1_CheckedChanged(object sender, System.EventArgs e)
+        private void cbAnySSNEnabled_CheckedChanged(object sender, System.EventArgs e)
         {
 
         }

@@ -48,7 +48,7 @@ namespace MeldaNo.Tests
                 {
                     Find<Button>(form, "CertResetButton").PerformClick();
                     Find<TextBox>(form, "ExtensionInput").Text = "other_1";
-                    Find<TextBox>(form, "textBox1").Text = " https://" + Host.Gateway.ToUpper() + "/";
+                    Find<TextBox>(form, "SecAtGWAddrInput").Text = " https://" + Host.Gateway.ToUpper() + "/";
                     Find<ComboBox>(form, "LanguageSelect").SelectedValue = "nb-NO";
                     Find<Button>(form, "SaveButton").PerformClick();
                     culture = Thread.CurrentThread.CurrentUICulture.Name;
@@ -85,10 +85,10 @@ namespace MeldaNo.Tests
                 Find<TextBox>(form, "ExtensionInput").Text = "se-cure";
                 Find<Button>(form, "SaveButton").PerformClick();
                 Find<TextBox>(form, "ExtensionInput").Text = "secure";
-                Find<TextBox>(form, "textBox1").Text = "";
+                Find<TextBox>(form, "SecAtGWAddrInput").Text = "";
                 Find<CheckBox>(form, "EnableSTIVInput").Checked = true;
                 Find<Button>(form, "SaveButton").PerformClick();
-                Find<TextBox>(form, "textBox1").Text = Host.Gateway;
+                Find<TextBox>(form, "SecAtGWAddrInput").Text = Host.Gateway;
                 Find<CheckBox>(form, "EnablePasswordInput").Checked = false;
                 Find<Button>(form, "SaveButton").PerformClick();
                 Assert.True(form.Visible);
