@@ -210,7 +210,7 @@ namespace  MeldaNo {
                 // value must be a key of EncryptionLevelsMap. Setting SelectedIndex fires
                 // SelectedIndexChanged, but DisabledEncryptionLevels is still empty here, so no
                 // disabled-level error can be raised yet.
-                this.DefaultSecurityLevelInput.SelectedIndex = ThisAddIn.EncryptionLevelsOrder.IndexOf(ThisAddIn.EncryptionLevelsMap[Properties.Settings.Default.EncryptionDefaultLevel]); ;
+                this.DefaultSecurityLevelInput.SelectedIndex = ThisAddIn.EncryptionLevelsOrder.IndexOf(ThisAddIn.EncryptionLevelsMap[Properties.Settings.Default.EncryptionDefaultLevel]);
 
                 // The combo is OwnerDrawFixed, so this handler does all of its item painting.
                 if (FirstRun)
@@ -506,7 +506,7 @@ namespace  MeldaNo {
                 if (Set > 0)
                 {
                     this.DefaultUsageBox.Enabled = true;
-                    this.CertResetButton.Enabled = string.IsNullOrEmpty(Properties.Settings.Default.SavedUseCertificate) ? false : true;
+                    this.CertResetButton.Enabled = !string.IsNullOrEmpty(Properties.Settings.Default.SavedUseCertificate);
                 }
                 else
                 {
@@ -566,7 +566,7 @@ namespace  MeldaNo {
 
                 // SelectedValue is set during setup from a non-empty locale list; null here would
                 // throw.
-                Properties.Settings.Default.ForceLanguage = (LanguageSelect.SelectedValue).ToString();
+                Properties.Settings.Default.ForceLanguage = LanguageSelect.SelectedValue.ToString();
                 Properties.Settings.Default.Extension = this.ExtensionInput.Text;
                 Properties.Settings.Default.PromptOnSend = this.PromptOnSendInput.Checked;
 
