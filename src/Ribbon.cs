@@ -32,12 +32,12 @@ namespace MeldaNo
         /// Raw text from the recipient address box. It is stored as typed and only checked when the
         /// order button is clicked.
         /// </summary>
-        private string val = "";
+        private string orderAddress = "";
         /// <summary>
         /// Display name of the account picked in the dropdown. It stays empty until the user makes
         /// a choice.
         /// </summary>
-        private string myAddr = "";
+        private string orderAccountName = "";
         private Microsoft.Office.Core.IRibbonUI rUI;
         /// <summary>
         /// Outlook calls this once per ribbon type. The compose window and the main explorer get
@@ -84,7 +84,7 @@ namespace MeldaNo
 
                 foreach (Account acct in ac)
                 {
-                    string name = acct.DisplayName.ToString();
+                    string name = acct.DisplayName;
                     // Display names are XML-escaped because they go inside a single-quoted
                     // attribute. A name containing ' or & would otherwise break the ribbon XML.
                     dropdownXML += "<item id='item" + items.ToString() + "' label='" + System.Security.SecurityElement.Escape(name) + "' />";
@@ -364,10 +364,10 @@ namespace MeldaNo
                     ThisAddIn.debugger.trace(".");
                     DSign_Sender mydialog = new DSign_Sender(email);
 
-                    var hwnd = new System.Windows.Interop.WindowInteropHelper(mydialog);
+                    var interopHelper = new System.Windows.Interop.WindowInteropHelper(mydialog);
                     // Owning the WPF dialog to the Outlook main window lets CenterOwner place it
                     // over Outlook and keeps it above that window.
-                    hwnd.Owner = System.Diagnostics.Process.GetCurrentProcess().MainWindowHandle;
+                    interopHelper.Owner = System.Diagnostics.Process.GetCurrentProcess().MainWindowHandle;
                     mydialog.WindowStartupLocation = System.Windows.WindowStartupLocation.CenterOwner;
 
                     // The dialog is shown only when it reports it can start. Otherwise the click
@@ -402,7 +402,7 @@ namespace MeldaNo
         {
             try
             {
-                val = value;
+                orderAddress = value;
             }
             catch (Exception ex)
             {
@@ -418,8 +418,7 @@ namespace MeldaNo
             {
                 // The dropdown passes the item id, not the label, so it is translated back to the
                 // display name. An id missing from the table yields null.
-                value = (string)certDropDownIndexValues[value];
-                myAddr = value;
+                orderAccountName = (string)certDropDownIndexValues[value];
             }
             catch (Exception ex)
             {
@@ -441,38 +440,38 @@ namespace MeldaNo
                 // Display names are compared exactly and the last match wins. With no match, acct
                 // stays null.
                 foreach (Account ac in Globals.ThisAddIn.Application.Session.Accounts)
-                    if (ac.DisplayName == myAddr)
+                    if (ac.DisplayName == orderAccountName)
                         acct = ac;
 
-                string err0 = localization.GetString("CertRequestInvalidAddress");
+                string invalidAddressText = localization.GetString("CertRequestInvalidAddress");
                 // The address must split into exactly two parts around '@' with a non-empty local
                 // part. "a@@b.c" gives three parts and is rejected.
-                string[] strArray = val.Split(new char[] { '@' });
-                if (strArray.Length != 2 || strArray[0].Length < 1)
+                string[] addressParts = orderAddress.Split(new char[] { '@' });
+                if (addressParts.Length != 2 || addressParts[0].Length < 1)
                 {
                     ThisAddIn.debugger.trace(".");
-                    MessageBox.Show(err0);
+                    MessageBox.Show(invalidAddressText);
                     return;
                 }
 
-                string[] strArray2 = strArray[1].Split(new[] { '.' });
-                if (strArray2.Length < 2)
+                string[] domainParts = addressParts[1].Split(new[] { '.' });
+                if (domainParts.Length < 2)
                 {
                     ThisAddIn.debugger.trace(".");
-                    MessageBox.Show(err0);
+                    MessageBox.Show(invalidAddressText);
                     return;
                 }
-                foreach (string str in strArray2)
-                    if (str.Length == 0)
+                foreach (string domainPart in domainParts)
+                    if (domainPart.Length == 0)
                     {
                         ThisAddIn.debugger.trace(".");
-                        MessageBox.Show(err0);
+                        MessageBox.Show(invalidAddressText);
                         return;
                     }
 
                 // After the checks above, only addresses with exactly one '@' past the first
                 // character reach this point.
-                if (val != "" && val.IndexOf("@") == val.LastIndexOf("@") && val.IndexOf("@") > 0)
+                if (orderAddress != "" && orderAddress.IndexOf("@") == orderAddress.LastIndexOf("@") && orderAddress.IndexOf("@") > 0)
                 {
                     ThisAddIn.debugger.trace(".");
 
@@ -541,9 +540,9 @@ namespace MeldaNo
                                 ThisAddIn.debugger.trace(".");
                                 // Both form fields are URL-escaped. With no account match or no
                                 // SMTP address, the sender goes out as an empty value.
-                                string response = webClient.UploadString(
+                                webClient.UploadString(
                                     "https://" + baseAddress + "/ismime_cert_request.cgi",
-                                    "sender=" + Uri.EscapeDataString(acct?.SmtpAddress ?? "") + "&addr=" + Uri.EscapeDataString(val)
+                                    "sender=" + Uri.EscapeDataString(acct?.SmtpAddress ?? "") + "&addr=" + Uri.EscapeDataString(orderAddress)
                                 );
                             }
                             catch (System.Net.WebException exc)
@@ -578,7 +577,7 @@ namespace MeldaNo
                         // The request mail carries the requested address as its subject, has an
                         // empty body and is sent from the chosen account.
                         MailItem msg = Globals.ThisAddIn.Application.CreateItem(OlItemType.olMailItem);
-                        msg.Subject = val;
+                        msg.Subject = orderAddress;
                         msg.Recipients.Add(reqAddr);
                         msg.Body = "";
                         msg.SendUsingAccount = acct;
