@@ -72,7 +72,7 @@ namespace MeldaNo
                 if (MyData == null)
                     return null;
                 // The serializeAs attribute selects the type; the element text is the raw value.
-                return SerializeConfigurationValue((string)MyData.Attribute("serializeAs"), MyData.Value);
+                return DeserializeConfigurationValue((string)MyData.Attribute("serializeAs"), MyData.Value);
             }
             catch (Exception ex)
             {
@@ -131,7 +131,7 @@ namespace MeldaNo
             }
         }
 
-        private Object SerializeConfigurationValue(string Type, string Value)
+        private Object DeserializeConfigurationValue(string Type, string Value)
         {
             try
             {

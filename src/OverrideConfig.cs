@@ -195,7 +195,7 @@ namespace MeldaNo
                 }
                 if (ConfigFile == null)
                 {
-                    ThisAddIn.debugger.debug("ConfigFile could not be read½!!");
+                    ThisAddIn.debugger.debug("ConfigFile could not be read!!");
                     return;
                 }
                 ThisAddIn.debugger.debug("ConfigFile is: " + ConfigFile.ToString());
@@ -443,9 +443,7 @@ namespace MeldaNo
                         cs.Write(cipherData, 0, cipherData.Length);
                         cs.Close();
                     }
-                    byte[] decryptedData = ms.ToArray();
-
-                    return decryptedData;
+                    return ms.ToArray();
                 }
             }
             catch (Exception e)

@@ -104,10 +104,10 @@ System.Net.HttpWebRequest ReqObj = base.GetWebRequest(address) as System.Net.Htt
         public static string FromString(string strData, int len)
         {
             byte[] bytes = System.Text.Encoding.UTF8.GetBytes(strData);
-            System.Security.Cryptography.SHA256Managed hashstring = new System.Security.Cryptography.SHA256Managed();
+            System.Security.Cryptography.SHA256Managed hasher = new System.Security.Cryptography.SHA256Managed();
             string hex = "";
 
-            byte[] hash = hashstring.ComputeHash(bytes);
+            byte[] hash = hasher.ComputeHash(bytes);
             // A len of zero or less keeps all 32 bytes (64 hex digits); len counts bytes, so len 4
             // gives 8 digits.
             for (int x = 0; (x < hash.Length && (len <= 0 || x < len)); x++)
