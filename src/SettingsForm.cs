@@ -608,7 +608,7 @@ namespace  MeldaNo {
 
                 // Radio buttons in one group allow only one to be checked. If none is checked,
                 // EncDefault stays No.
-                foreach (var rb in new List<RadioButton>(this.reverseDefaultUsage.Keys))
+                foreach (var rb in this.reverseDefaultUsage.Keys)
                 {
                     if (rb.Checked)
                     {
